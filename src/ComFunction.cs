@@ -16,7 +16,7 @@ namespace Match
         {
             // Rejects any character other than digits, '.' and '-', any two dots, and any two
             // dashes. The remaining string must then match a signed integer or decimal form.
-            // "-1.5" passes; "1.2.3", "1e5" and "" fail.
+            // "-1.5" passes; "1.2.3", "1e5", "-" and "" fail.
             Regex rzNo = new Regex("[^0-9.-]");
 
             Regex r = new Regex(@"[0-9]*[.][0-9]*[.][0-9]*");
@@ -24,7 +24,7 @@ namespace Match
 
 
             string pattern1 = @"^([-]|[.]|[-.]|[0-9])[0-9]*[.]*[0-9]+$";//带小数点的
-            string pattern2 = @"^([-]|[0-9])[0-9]*$";//不带小数点的 //字符串只能有数字或小数点." 
+            string pattern2 = @"^[-]?[0-9]+$";//不带小数点的 //字符串只能有数字或小数点." 
             Regex rz = new Regex("(" + pattern1 + ")|(" + pattern2 + ")");
             return (!(rzNo.IsMatch(strNumber) || r.IsMatch(strNumber) || r1.IsMatch(strNumber))) && (rz.IsMatch(strNumber));
         }
@@ -120,12 +120,12 @@ namespace Match
             string strResult = "";
             for (int i = 0; i < intCount; i++)
             {
-                // For example ("A",3) builds "A,A,A," and then drops the last character, giving
+                // For example ("A",3) builds "A,A,A," and then drops the last separator, giving
                 // "A,A,A". A count of 0 gives "".
                 strResult += strChar + strconChar;
             }
             if (strResult.EndsWith(strconChar))
-                strResult = strResult.Substring(0, strResult.Length - 1);
+                strResult = strResult.Substring(0, strResult.Length - strconChar.Length);
             return strResult;
         }
 

@@ -21,7 +21,7 @@ namespace Match
             // the file is missing or has no lines. Returns false with the error text as the only
             // list entry when reading fails.
             StreamReader re;
-            FileStream fs;
+            FileStream fs = null;
             List<string> ResultValueArray = new List<string>();
             string ResultValue = string.Empty;
             if (File.Exists(fileName))
@@ -60,8 +60,12 @@ namespace Match
                 }
                 catch (Exception ee)
                 {
-                    // On failure the error message is returned as the list's content. Callers must
-                    // check the return value before treating entries as data.
+                    // On failure the file is closed and the error message is returned as the list's
+                    // content. Callers must check the return value before treating entries as data.
+                    if (fs != null)
+                    {
+                        fs.Close();
+                    }
                     ResultValueArray.Add("Read Text File Error!!\n 读取文本文件出错!" + ee.Message);
                     textArray = ResultValueArray;
                     return false;
@@ -457,11 +461,10 @@ namespace Match
         {
             fileInfos = new List<FileInfo>();
             AlarmInfo = "";
-            // GetFiles runs outside the try, so a missing or unreadable folder throws to the
-            // caller instead of returning false.
-            string[] files = Directory.GetFiles(strPath);
             try
             {
+                // A missing or unreadable folder returns false with the error in AlarmInfo.
+                string[] files = Directory.GetFiles(strPath);
                 foreach (string file in files)
                 {
                     FileInfo fileInfo = new FileInfo(file);

@@ -38,6 +38,7 @@ namespace Match
             System.Threading.Thread.Sleep(20);
             if (contorlUseHander.HidWriteFile(ptrUsb, writeByte, out strAalrm) == false)
             {
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -45,6 +46,7 @@ namespace Match
             Array.Clear(readbyte, 0, readbyte.Length);
             if (contorlUseHander.HidReadFile(ptrUsb, readbyte, out strAalrm) == false)
             {
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -55,6 +57,7 @@ namespace Match
             writeByte[4] = 0xa5;
             if (contorlUseHander.HidWriteFile(ptrUsb, writeByte, out strAalrm) == false)
             {
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -62,6 +65,7 @@ namespace Match
             Array.Clear(readbyte, 0, readbyte.Length);
             if (contorlUseHander.HidReadFile(ptrUsb, readbyte, out strAalrm) == false)
             {
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -74,6 +78,7 @@ namespace Match
            
             if (contorlUseHander.HidWriteFile(ptrUsb, writeByte, out strAalrm) == false)
             {
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -82,6 +87,7 @@ namespace Match
             Array.Clear(readbyte, 0, readbyte.Length);
             if (contorlUseHander.HidReadFile(ptrUsb, readbyte, out strAalrm) == false)
             {
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -92,12 +98,14 @@ namespace Match
             writeByte[3] = 0x01;
             if (contorlUseHander.HidWriteFile(ptrUsb, writeByte,out strAalrm) == false)
             {
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
             System.Threading.Thread.Sleep(20);
             Array.Clear(readbyte, 0, readbyte.Length);
             if (contorlUseHander.HidReadFile(ptrUsb, readbyte, out strAalrm) == false)
             {
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -108,6 +116,7 @@ namespace Match
             writeByte[3] = 0x02;
             if (contorlUseHander.HidWriteFile(ptrUsb, writeByte, out strAalrm) == false)
             {
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -116,6 +125,7 @@ namespace Match
             System.Threading.Thread.Sleep(20);
             if (contorlUseHander.HidReadFile(ptrUsb, byteReadArrage, out strAalrm) == false)
             {
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -126,6 +136,7 @@ namespace Match
             writeByte[3] = 0x04;
             if (contorlUseHander.HidWriteFile(ptrUsb, writeByte, out strAalrm) == false)
             {
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -133,6 +144,7 @@ namespace Match
             Array.Clear(readbyte, 0, readbyte.Length);
             if (contorlUseHander.HidReadFile(ptrUsb, readbyte, out strAalrm) == false)
             {
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -145,12 +157,14 @@ namespace Match
            
             if (contorlUseHander.HidWriteFile(ptrUsb, writeByte, out strAalrm) == false)
             {
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
             System.Threading.Thread.Sleep(20);
             Array.Clear(readbyte, 0, readbyte.Length);
             if (contorlUseHander.HidReadFile(ptrUsb, readbyte,out strAalrm) == false)
             {
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -161,6 +175,7 @@ namespace Match
             
             if (contorlUseHander.HidWriteFile(ptrUsb, writeByte, out strAalrm) == false)
             {
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -168,6 +183,7 @@ namespace Match
             Array.Clear(readbyte, 0, readbyte.Length);
             if (contorlUseHander.HidReadFile(ptrUsb, readbyte, out strAalrm) == false)
             {
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -224,7 +240,7 @@ namespace Match
 
         /// <summary>
         /// Same open, read and close pattern as GetUsbPairInfo, using GetPairId. On a read failure
-        /// strAlarm is overwritten by the close call.
+        /// the port is closed and strAlarm keeps the read's message.
         /// </summary>
         public bool CheckUsbPairInfo(string strPid, string strVid, out byte[] resultByteArrafe, out string strAlarm)
         {
@@ -239,7 +255,7 @@ namespace Match
 
             if (GetPairId(ptrUsb, out resultByteArrafe, out strAlarm) == false)
             {
-                contorlUseHander.CloseHidPort(ptrUsb, out strAlarm);
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -295,7 +311,7 @@ namespace Match
             // caller.
             if (SendStateCode(intPtrUsb, byteCode, out strAlarm) == false)
             {
-                contorlUseHander.CloseHidPort(intPtrUsb, out strAlarm);
+                contorlUseHander.CloseHidPort(intPtrUsb, out _);
                 return false;
             }
             System.Threading.Thread.Sleep(100);
@@ -660,7 +676,7 @@ namespace Match
 
             if (WriteUsbPairInfoByPtr(ptrUsb, resultByteArrafe, out strAlarm) == false)
             {
-                contorlUseHander.CloseHidPort(ptrUsb, out strAlarm);
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -722,7 +738,7 @@ namespace Match
 
             if (GetUsbPairInfoByPtr(ptrUsb, out resultByteArrafe, out strAlarm) == false)
             {
-                contorlUseHander.CloseHidPort(ptrUsb, out strAlarm);
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -785,7 +801,7 @@ namespace Match
 
             if (ResetOffBoard(ptrUsb, out strAlarm) == false)
             {
-                contorlUseHander.CloseHidPort(ptrUsb, out strAlarm);
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 
@@ -814,7 +830,7 @@ namespace Match
             }
             if (WriteDgGotoPairModelByPtr(ptrUsb, out byteResult, out strAlarm) == false)
             {
-                contorlUseHander.CloseHidPort(ptrUsb, out strAlarm);
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
             if (contorlUseHander.CloseHidPort(ptrUsb, out strAlarm) == false)
@@ -897,7 +913,7 @@ namespace Match
             }
             if (GetPairResuultInfoByPtr(ptrUsb, out strAlarm) == false)
             {
-                contorlUseHander.CloseHidPort(ptrUsb, out strAlarm);
+                contorlUseHander.CloseHidPort(ptrUsb, out _);
                 return false;
             }
             if (contorlUseHander.CloseHidPort(ptrUsb, out strAlarm) == false)
