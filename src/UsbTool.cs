@@ -188,7 +188,6 @@ namespace Match
             }
 
             System.Threading.Thread.Sleep(20);
-            // The port opened at the start is released only on this success path.
             if (contorlUseHander.CloseHidPort(ptrUsb, out strAalrm) == false)
             {
                 return false;
