@@ -625,13 +625,13 @@ namespace Match
         /// 读取锂电池信息
         /// </summary>
         /// <param name="input"></param>
-        /// <param name="byteCmd"></param>
+        /// <param name="byteBattery"></param>
         /// <param name="strAlarm"></param>
         /// <returns></returns>
-        public bool GetBatterLevel(IntPtr input, out byte byteCmd, out string strAlarm)
+        public bool GetBatterLevel(IntPtr input, out byte byteBattery, out string strAlarm)
         {
             strAlarm = string.Empty;
-            byteCmd = 0;
+            byteBattery = 0;
             byte[] byteSend = new byte[65];
             byteSend[1] = 0x48;
             byteSend[2] = 0x4D;
@@ -652,7 +652,7 @@ namespace Match
                 return false;
             }
 
-            byteCmd = byteSend[7];
+            byteBattery = byteSend[7];
             return true;
         }
         /// <summary>
