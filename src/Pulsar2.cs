@@ -78,8 +78,7 @@ namespace Match
 
             if (usbAction(ptrUsb, out strAlarm) == false)
             {
-                string strCloseAlarm;
-                usbTool.CloseHidPort(ptrUsb, out strCloseAlarm);
+                usbTool.CloseHidPort(ptrUsb, out _);
                 return false;
             }
 

@@ -216,14 +216,12 @@ namespace Match
 
         public static bool SendOutReport(byte[] byteReport, IntPtr ptrUsb)
         {
-            string strAlarm;
-            return WriteFile(ptrUsb, byteReport, out strAlarm);
+            return WriteFile(ptrUsb, byteReport, out _);
         }
 
         public static bool GetInputReport(byte[] byteBuffer, IntPtr ptrUsb)
         {
-            string strAlarm;
-            return ReadFile(ptrUsb, byteBuffer, out strAlarm);
+            return ReadFile(ptrUsb, byteBuffer, out _);
         }
 
         public static bool GetUsbVersion(string strPid, string strVid, out string strVersion, out string strAlarm)
